@@ -168,6 +168,30 @@ namespace Polandball.Code.Model.Interfaces
 		void InitializeModelBought ();
     }
 }
+namespace Polandball.Code.Model.Interfaces
+{
+    /// <summary>
+    /// Raised by a component with the key that changed and its new index.
+    /// </summary>
+    public delegate void ChangeDelegate<T>(T component, int index);
+
+    public interface IAttributesModel
+    {
+        float MoneyAttributesPercentage { get; }
+        float FuelAttributesPercentage { get; }
+        float ArmorAttributesPercentage { get; }
+        float ThrustAttributesPercetage { get; }
+        float WeightAttributesPercetage { get; }
+        float DragAttributesPercentage { get; }
+        float HandlingAttributesPercentage { get; }
+        IComponent<GameTaxonomy.PLAYER_ATTRIBUTES, Attribute> AttributesComponent { get; }
+
+        int GetMaxNumberForAttribute(GameTaxonomy.PLAYER_ATTRIBUTES attribute);
+        int GetAttributePrice(GameTaxonomy.PLAYER_ATTRIBUTES attribute, int index);
+        float GetAttributeValue(GameTaxonomy.PLAYER_ATTRIBUTES attribute, int index);
+        bool Reset();
+    }
+}
 namespace Polandball.Code.View.RocketMovement
 {
     public interface IRocketMovement

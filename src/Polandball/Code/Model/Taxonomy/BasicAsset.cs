@@ -54,4 +54,17 @@ namespace Polandball.Code.Model.Taxonomy {
         public string PrefabPath_LowRes { get; set; }
         public string Description { get; set; }
     }
+
+    /// <summary>
+    /// One effect of an item model: which attribute it changes, and by how much.
+    /// </summary>
+    public class UpgradeProperty {
+        public UpgradeProperty(GameTaxonomy.PLAYER_ATTRIBUTES attributeType, float value) {
+            this.AttributeType = attributeType;
+            this.Value = value;
+        }
+
+        public GameTaxonomy.PLAYER_ATTRIBUTES AttributeType { get; private set; }
+        public float Value { get; private set; }
+    }
 }
