@@ -1,11 +1,19 @@
-// Stands in for the Unity engine: frame time set by the host, the error log on stderr, and
-// PlayerPrefs kept in memory.
+// Stands in for the Unity engine: frame time set by the host, the error log on stderr,
+// PlayerPrefs kept in memory, and the program's own folder as the data path.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine {
     public static class Time {
         public static float deltaTime { get; set; }
+    }
+
+    public static class Application {
+        public static string persistentDataPath {
+            get {
+                return AppContext.BaseDirectory;
+            }
+        }
     }
 
     public static class Debug {
