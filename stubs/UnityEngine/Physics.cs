@@ -24,7 +24,7 @@ namespace UnityEngine {
         Force
     }
 
-    public class Rigidbody2D {
+    public class Rigidbody2D : Component {
         public float drag;
         public float angularDrag;
         public float gravityScale;
@@ -32,8 +32,6 @@ namespace UnityEngine {
         public bool isKinematic;
         //Sum of the forces added; the host reads and clears it each step
         public Vector2 totalForce;
-
-        public Transform transform { get; private set; } = new Transform();
 
         public void AddForce(Vector2 force, ForceMode2D mode) {
             this.totalForce = this.totalForce + force;

@@ -9,7 +9,7 @@ namespace Polandball.Tests {
         [Fact]
         public void ThrustBuildsUpTheTurnFollowsHandlingAndResetRestartsTheRamp() {
             GameModel model = ModelTests.NewGame();
-            Rigidbody2D body = new Rigidbody2D();
+            Rigidbody2D body = new GameObject().AddComponent<Rigidbody2D>();
             RocketPhysics2_0 physics = Fly(model, body, 5, false);
 
             Assert.Equal(model.TotalWeight, body.mass);
@@ -26,7 +26,8 @@ namespace Polandball.Tests {
 
         [Fact]
         public void BoostersAddTheirThrust() {
-            Rigidbody2D plain = new Rigidbody2D(), boosted = new Rigidbody2D();
+            Rigidbody2D plain = new GameObject().AddComponent<Rigidbody2D>();
+            Rigidbody2D boosted = new GameObject().AddComponent<Rigidbody2D>();
             Fly(ModelTests.NewGame(), plain, 3, false);
             Fly(ModelTests.NewGame(), boosted, 3, true);
 
@@ -35,7 +36,7 @@ namespace Polandball.Tests {
 
         [Fact]
         public void MakeKinematicAddsNoForce() {
-            Rigidbody2D body = new Rigidbody2D();
+            Rigidbody2D body = new GameObject().AddComponent<Rigidbody2D>();
             RocketPhysics2_0 physics = new RocketPhysics2_0(ModelTests.NewGame());
             physics.SetRigidBody(body);
             Time.deltaTime = 0.02f;
@@ -46,6 +47,26 @@ namespace Polandball.Tests {
             Assert.True(body.isKinematic);
             Assert.Equal(0, body.totalForce.y);
             Assert.Equal(0, body.mass);
+        }
+
+        [Fact]
+        public void TheControllerFliesFromTheInputAsTheHostRunsIt() {
+            ModelTests.NewGame();
+            GameObject rocket = new GameObject();
+            Rigidbody2D body = rocket.AddComponent<Rigidbody2D>();
+            rocket.AddComponent<RocketController>();
+            rocket.SendMessage("Start");
+            Time.deltaTime = 0.02f;
+            Input.SetAxis("Horizontal", -1);
+
+            float last = -1;
+            for (int frame = 0; frame < 5; frame++) {
+                body.totalForce = Vector2.zero;
+                rocket.SendMessage("FixedUpdate");
+                Assert.True(body.totalForce.y > last);
+                last = body.totalForce.y;
+            }
+            Assert.True(rocket.transform.up.x < 0);
         }
 
         /// <summary>
