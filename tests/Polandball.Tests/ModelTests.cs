@@ -26,7 +26,7 @@ namespace Polandball.Tests {
 
             Assert.True(attributes.AttributesComponent.Update(PLAYER_ATTRIBUTES.THRUST_ATTRIBUTE, 1));
             Assert.Equal(12.5f, model.TotalEngineThrustACCEL);
-            Assert.False(attributes.AttributesComponent.UpdateModel(PLAYER_ATTRIBUTES.THRUST_ATTRIBUTE, levels));
+            Assert.False(attributes.AttributesComponent.Update(PLAYER_ATTRIBUTES.THRUST_ATTRIBUTE, levels));
             Assert.Equal(12.5f, model.TotalEngineThrustACCEL);
             Assert.Equal(-1, attributes.GetAttributePrice(PLAYER_ATTRIBUTES.THRUST_ATTRIBUTE, levels));
             Assert.Equal(-2, attributes.GetAttributeValue(PLAYER_ATTRIBUTES.THRUST_ATTRIBUTE, levels));

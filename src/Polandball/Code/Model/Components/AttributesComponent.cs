@@ -20,8 +20,10 @@ namespace Polandball.Code.Model.Components {
 
         public override bool Update(PLAYER_ATTRIBUTES attribute, int index) {
 
-            // The in-memory model and events are updated first, then the index is persisted.
-            this.UpdateModel(attribute, index);
+            // The in-memory model and events are updated first, then a valid index is persisted.
+            if (!this.UpdateModel(attribute, index)) {
+                return false;
+            }
 
             this.SaveXML(attribute, index);
 
