@@ -49,9 +49,9 @@ namespace Polandball.Code.Model.Components {
         public virtual bool UpdateOnStart() {
             // Replays every stored entry through UpdateModel, so listeners get one change per
             // entry.
-            Polandball.Model.XML.XMLPrimitive[] u = this.GetXMLObject().LoadAll();
-            if (u != null) {
-                foreach (Polandball.Model.XML.XMLPrimitive node in u) {
+            XMLPrimitive[] nodes = this.GetXMLObject().LoadAll();
+            if (nodes != null) {
+                foreach (XMLPrimitive node in nodes) {
                     // Enum.Parse throws if a stored name matches no member of T.
                     T item = (T)Enum.Parse(typeof(T), node.Name);
                     // Accepts any enum whose underlying value is -1 or higher.
