@@ -80,7 +80,7 @@ namespace Polandball.Code.Model.Components {
         //////////////////
         #region privates
         //XML INTERFACE 
-        private ISaveActions<T, XMLPrimitive[]> m_XMLComponenent = null;
+        private ISaveActions<T, XMLPrimitive[]> m_XMLComponent = null;
         //Dictionary of indices
         private Dictionary<T, int> m_indexDictionary = null;
         private Dictionary<T, U[]> m_mapDictionary = null;
@@ -100,11 +100,11 @@ namespace Polandball.Code.Model.Components {
         //////////////////////
         #region Setters
         public void SetXMLObject(ISaveActions<T, XMLPrimitive[]> xmlObject) {
-            this.m_XMLComponenent = xmlObject;
+            this.m_XMLComponent = xmlObject;
         }
 
         public ISaveActions<T, XMLPrimitive[]> GetXMLObject() {
-            return this.m_XMLComponenent;
+            return this.m_XMLComponent;
         }
 
         public void SetIndexDictionary(Dictionary<T, int> index) {
@@ -133,7 +133,7 @@ namespace Polandball.Code.Model.Components {
 
         public bool Reset() {
             // Storage is wiped before reloading, so the reload restores stored defaults.
-            m_XMLComponenent.DeleteAll();
+            m_XMLComponent.DeleteAll();
 
             return this.UpdateOnStart();
         }
